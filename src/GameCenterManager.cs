@@ -18,6 +18,7 @@ public class GameCenterManager : MonoBehaviour {
 
     private void InitLeaderBoards()
 	{
+        Social.localUser.Authenticate(ProcessAuthentication);
 	}
 
 	/// <summary>
