@@ -24,39 +24,47 @@ public static class Program
 		Engine.Run(0.5f);
 	}
 
+	// A command; a touch or contact is followed by the frame it happens in.
 	public static void Command(string line)
 	{
-		string[] words = line.Trim().Split(' ', 2);
-		string[] args = words.Length > 1 ? words[1].Split(' ', 2) : new[] { "" };
-		if (words[0] == "show")
+		string[] words = line.Trim().Split(' ', 3);
+		string command = words[0], path = words.Length > 1 ? words[1] : "";
+		if (command == "show")
 			Show();
-		else if (words[0] == "wait")
-			Engine.Run(float.TryParse(args[0], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds) ? seconds : 0f);
-		else if (!new[] { "tap", "hold", "release", "touch" }.Contains(words[0]))
-			Console.WriteLine("unknown command: " + words[0] + " (tap, hold, release, touch, wait, show)");
-		else if (Find(args[0]).Length == 0)
-			Console.WriteLine("no active object " + args[0]);
-		else if (words[0] == "touch")
-			Touch(Find(args[0]), args.Length > 1 ? Find(args[1]).Select(g => g.GetComponent<Collider2D>()).FirstOrDefault(c => c) : null, args.Length > 1 ? args[1] : "");
+		else if (command == "wait")
+			Engine.Run(float.TryParse(path, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds) ? seconds : 0f);
+		else if (!new[] { "tap", "hold", "release", "touch" }.Contains(command))
+			Console.WriteLine("unknown command: " + command + " (tap, hold, release, touch, wait, show)");
 		else
 		{
-			GameObject target = Find(args[0])[0];
-			if (words[0] != "release")
-				target.SendMessage("OnPress", true);
-			if (words[0] != "hold")
-				target.SendMessage("OnPress", false);
-			if (words[0] == "tap")
-				target.SendMessage("OnClick");
-		}
-		if (words[0] != "show" && words[0] != "wait")
+			GameObject[] targets = Find(path);
+			if (targets.Length == 0)
+				Console.WriteLine("no active object " + path);
+			else if (command == "touch")
+				Touch(targets, words.Length > 2 ? words[2] : "");
+			else
+				Press(targets[0], command);
 			Engine.Step();
+		}
+	}
+
+	// As a touch does: tap presses, releases and clicks; hold presses; release releases.
+	static void Press(GameObject target, string command)
+	{
+		if (command != "release")
+			target.SendMessage("OnPress", true);
+		if (command != "hold")
+			target.SendMessage("OnPress", false);
+		if (command == "tap")
+			target.SendMessage("OnClick");
 	}
 
 	// Physics' part: a contact of every object at the path with the other object's collider.
-	static void Touch(GameObject[] targets, Collider2D other, string otherName)
+	static void Touch(GameObject[] targets, string otherPath)
 	{
+		Collider2D other = Find(otherPath).Select(g => g.GetComponent<Collider2D>()).FirstOrDefault(c => c);
 		if (!other)
-			Console.WriteLine("no active collider " + otherName);
+			Console.WriteLine("no active collider " + otherPath);
 		else
 			foreach (GameObject target in targets)
 				target.SendMessage("OnTriggerEnter2D", other);
