@@ -34,6 +34,13 @@ namespace UnityEngine
 			return new[] { go }.Concat(go.transform.children.ToList().SelectMany(c => Tree(c.gameObject)));
 		}
 
+		// Awake and OnEnable for the scripts of those objects that are active.
+		internal static void Wake(IEnumerable<GameObject> gameObjects)
+		{
+			foreach (MonoBehaviour b in gameObjects.Where(g => g.activeInHierarchy).ToList().SelectMany(g => g.GetComponents<MonoBehaviour>()))
+				b.Wake();
+		}
+
 		static List<MonoBehaviour> Live()
 		{
 			return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<MonoBehaviour>()).ToList();
@@ -129,9 +136,7 @@ namespace UnityEngine
 			building = false;
 			Application.loadedLevelName = level;
 			Time.levelStart = Time.time;
-			foreach (GameObject g in objects.Skip(first).Where(g => g.activeInHierarchy).ToList())
-				foreach (MonoBehaviour b in g.GetComponents<MonoBehaviour>())
-					b.Wake();
+			Wake(objects.Skip(first));
 			foreach (MonoBehaviour b in Live())
 				b.Call("OnLevelWasLoaded");
 		}

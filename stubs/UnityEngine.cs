@@ -42,9 +42,7 @@ namespace UnityEngine
 						if (f.GetValue(c) is Object o && map.TryGetValue(o, out Object n))
 							f.SetValue(c, n);
 			if (!Engine.building)
-				foreach (GameObject g in Engine.Tree(copy).Where(g => g.activeInHierarchy).ToList())
-					foreach (MonoBehaviour b in g.GetComponents<MonoBehaviour>())
-						b.Wake();
+				Engine.Wake(Engine.Tree(copy));
 			return copy;
 		}
 
@@ -94,17 +92,15 @@ namespace UnityEngine
 		{
 			if (value == activeSelf)
 				return;
-			var changed = Engine.Tree(this).Where(g => g.activeInHierarchy).ToList();
+			var deactivated = Engine.Tree(this).Where(g => g.activeInHierarchy).ToList();
 			activeSelf = value;
+			if (Engine.building)
+				return;
 			if (value)
-				changed = Engine.Tree(this).Where(g => g.activeInHierarchy).ToList();
-			if (!Engine.building)
-				foreach (GameObject g in changed)
-					foreach (MonoBehaviour b in g.GetComponents<MonoBehaviour>())
-						if (value)
-							b.Wake();
-						else
-							b.Call("OnDisable");
+				Engine.Wake(Engine.Tree(this));
+			else
+				foreach (MonoBehaviour b in deactivated.SelectMany(g => g.GetComponents<MonoBehaviour>()))
+					b.Call("OnDisable");
 		}
 
 		public T AddComponent<T>() where T : Component, new()
