@@ -34,16 +34,16 @@ namespace UnityEngine
 			return new[] { go }.Concat(go.transform.children.ToList().SelectMany(c => Tree(c.gameObject)));
 		}
 
+		// The scripts of those objects that are active.
+		internal static List<MonoBehaviour> Live(IEnumerable<GameObject> gameObjects)
+		{
+			return gameObjects.Where(g => g.activeInHierarchy).ToList().SelectMany(g => g.GetComponents<MonoBehaviour>()).ToList();
+		}
+
 		// Awake and OnEnable for the scripts of those objects that are active.
 		internal static void Wake(IEnumerable<GameObject> gameObjects)
 		{
-			foreach (MonoBehaviour b in gameObjects.Where(g => g.activeInHierarchy).ToList().SelectMany(g => g.GetComponents<MonoBehaviour>()))
-				b.Wake();
-		}
-
-		static List<MonoBehaviour> Live()
-		{
-			return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<MonoBehaviour>()).ToList();
+			Live(gameObjects).ForEach(b => b.Wake());
 		}
 
 		public static void Run(float seconds)
@@ -58,7 +58,7 @@ namespace UnityEngine
 		{
 			frame++;
 			Time.time += Time.deltaTime;
-			var live = Live();
+			var live = Live(objects);
 			foreach (MonoBehaviour b in live.Where(b => b.enabled && !b.started).ToList())
 			{
 				b.started = true;
@@ -80,7 +80,7 @@ namespace UnityEngine
 			foreach (Routine r in routines.ToList())
 				if (r.due <= Time.time && r.frame <= frame && routines.Remove(r) && r.owner && r.owner.gameObject.activeInHierarchy)
 					Resume(r);
-			foreach (MonoBehaviour b in Live().Where(b => b.enabled && b.started))
+			foreach (MonoBehaviour b in Live(objects).Where(b => b.enabled && b.started))
 				b.Call("LateUpdate");
 			foreach (var d in destroys.ToList())
 				if (d.Item2 <= Time.time && destroys.Remove(d))
@@ -111,7 +111,7 @@ namespace UnityEngine
 			}
 			var go = (GameObject)o;
 			var tree = Tree(go).ToList();
-			foreach (MonoBehaviour b in tree.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<MonoBehaviour>()))
+			foreach (MonoBehaviour b in Live(tree))
 				b.Call("OnDisable");
 			foreach (GameObject g in tree)
 			{
@@ -137,7 +137,7 @@ namespace UnityEngine
 			Application.loadedLevelName = level;
 			Time.levelStart = Time.time;
 			Wake(objects.Skip(first));
-			foreach (MonoBehaviour b in Live())
+			foreach (MonoBehaviour b in Live(objects))
 				b.Call("OnLevelWasLoaded");
 		}
 

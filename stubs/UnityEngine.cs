@@ -92,14 +92,14 @@ namespace UnityEngine
 		{
 			if (value == activeSelf)
 				return;
-			var deactivated = Engine.Tree(this).Where(g => g.activeInHierarchy).ToList();
+			var deactivated = Engine.Live(Engine.Tree(this));
 			activeSelf = value;
 			if (Engine.building)
 				return;
 			if (value)
 				Engine.Wake(Engine.Tree(this));
 			else
-				foreach (MonoBehaviour b in deactivated.SelectMany(g => g.GetComponents<MonoBehaviour>()))
+				foreach (MonoBehaviour b in deactivated)
 					b.Call("OnDisable");
 		}
 
