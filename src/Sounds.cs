@@ -175,6 +175,14 @@ public class Sounds : MonoBehaviour
 		else
 		{
 			PlayerPrefs.SetInt("MuteSFX",0);
+			// Muting faded the playing effects to volume 0, so unmuting restores it.
+			foreach (AudioSource a in sources)
+			{
+				if (a)
+				{
+					a.volume = 1f;
+				}
+			}
 		}
         
 		// Returns the new state so a toggle button can update its look.

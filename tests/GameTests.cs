@@ -249,7 +249,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void EffectsTakeFiveSourcesAndMutingFadesThemAndTheMusicWhileUnmutingBringsTheMusicBack()
+	public void EffectsTakeFiveSourcesAndMutingFadesThemAndTheMusicWhileUnmutingBringsThemBack()
 	{
 		Start();
 		AudioSource[] sources = GameObject.Find("Sounds").GetComponents<AudioSource>();
@@ -267,6 +267,8 @@ public class GameTests
 		Assert.Equal(new[] { music }, sources.Where(s => s.isPlaying));
 		Sounds.ToggleBGM();
 		Assert.Equal(1f, music.volume);
+		Sounds.ToggleSFX();
+		Assert.All(sources, s => Assert.Equal(1f, s.volume));
 	}
 
 	[Fact]
