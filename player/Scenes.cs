@@ -111,7 +111,7 @@ static class Scenes
 		controls.button1.functionName = "Accelerate";
 		controls.button2 = Add<UIButtonMessage>("Brake");
 		controls.button2.functionName = "Brake";
-		Add<CoinsManager>("CoinsManager").tae = Add<UILabel>("coins");
+		Add<CoinsManager>("CoinsManager").coinsLabel = Add<UILabel>("coins");
 
 		var manager = Add<GameManager>("GameManager");
 		manager.resultsDistance = Add<UILabel>("resultsDistance");

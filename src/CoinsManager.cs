@@ -3,10 +3,10 @@ using UnityEngine;
 public class CoinsManager : MonoBehaviour {
 	public static int coins = 0;
 	public static UILabel coinsGUI;
-	public UILabel tae;
+	public UILabel coinsLabel;
 	// Use this for initialization
 	void Start () {
-		coinsGUI = tae;
+		coinsGUI = coinsLabel;
 		coins = Prefs.GetCoins();
 		UpdateGUI ();
 	}
