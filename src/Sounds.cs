@@ -67,7 +67,7 @@ public class Sounds : MonoBehaviour
     {
         // Cycles through the five sources, so up to five effects overlap before the oldest source
         // is reused.
-        lastPlayedSource = (lastPlayedSource + 1) % 5;
+        lastPlayedSource = (lastPlayedSource + 1) % sources.Length;
         return sources[lastPlayedSource];
     }
 
@@ -78,7 +78,7 @@ public class Sounds : MonoBehaviour
     public static AudioSource GetNextBGMSource()
     {
         AudioSource source = bgmSources[lastBgmSource];
-        lastBgmSource = (lastBgmSource + 1) % 2;
+        lastBgmSource = (lastBgmSource + 1) % bgmSources.Length;
 
         currBGMSource = source;
 
