@@ -34,7 +34,7 @@ public class GasPickup : MonoBehaviour {
 	{
 		// Expects the player's root to hold GasControl on its first child; the amount is not
 		// clamped here, and GasControl clamps it on its next tick.
-		GasControl gas = (obj.transform.root.GetChild(0).GetComponent<GasControl>());
+		GasControl gas = obj.transform.root.GetChild(0).GetComponent<GasControl>();
 
 		gas.currentGasAmount += amountToAdd;
 		

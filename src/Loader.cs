@@ -79,8 +79,7 @@ public class Loader : MonoBehaviour {
 	}
 
 	public IEnumerator Destroy(){
-		float time = 1.4f;
-		yield return new WaitForSeconds(time);
+		yield return new WaitForSeconds(1.4f);
 		Destroy(gameObject);
 	}
 
